@@ -1,0 +1,271 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+
+namespace STOCKTICKERLib
+{
+    /// <summary>
+    /// Maps .NET event add/remove onto COM Advise/Unadvise on the control's _DStockTickerEvents
+    /// connection point. The connection point is fetched on first add and released when the last
+    /// handler is removed.
+    /// </summary>
+    internal sealed class _DStockTickerEvents_EventProvider : _DStockTickerEvents_Event, IDisposable
+    {
+        #region private members
+
+        private IConnectionPointContainer m_ConnectionPointContainer;
+        private ArrayList m_aEventSinkHelpers;
+        private IConnectionPoint m_ConnectionPoint;
+
+        /// <summary>
+        /// Runs on the first add and again after the last removal has released the connection
+        /// point; each run starts a fresh sink list.
+        /// </summary>
+        private void Init()
+        {
+            #region Initialize Connection Point
+            IConnectionPoint tmpConnectionPoint = null;
+            // Same value as the Guid on _DStockTickerEvents, so the control returns its event
+            // connection point.
+            Guid tmpIID = new Guid(0x654BCA6A, 0xDBEB, 0x4E6D, 0xB5, 0x74, 0x9B, 0xC9, 0xD3, 0x84, 0xF8, 0xF8);
+            m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
+            m_ConnectionPoint = (IConnectionPoint)tmpConnectionPoint;
+            #endregion
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        #endregion
+
+        #region Constructor
+
+        public _DStockTickerEvents_EventProvider(object pContainer)
+        {
+            // The cast throws if the object is not a connection point container; nothing is
+            // contacted until a handler is added.
+            m_ConnectionPointContainer = (IConnectionPointContainer)pContainer;
+        }
+
+        #endregion
+
+        #region _DStockTickerEvents_Event Members
+
+        public void add_MouseDown(_DStockTickerEvents_MouseDownEventHandler eventSink)
+        {
+            // One lock covers the lazy init and the sink list for all four events.
+            lock (this)
+            {
+                #region Advise To Sink
+                if (m_ConnectionPoint == null)
+                    Init();
+                _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
+                int tmpCookie = 0;
+                // The sink is live from here on; an event arriving before the delegate is assigned
+                // below hits the null check and is dropped.
+                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
+                tmpSink.m_dwCookie = tmpCookie;
+                tmpSink.m_MouseDownDelegate = eventSink;
+                // Every add makes its own sink and cookie, so adding the same handler twice
+                // registers it twice and needs two removes.
+                m_aEventSinkHelpers.Add(tmpSink);
+                #endregion
+            }
+        }
+
+        public void remove_MouseDown(_DStockTickerEvents_MouseDownEventHandler eventSink)
+        {
+            lock (this)
+            {
+                #region Unadvise From Sink
+                // Null means nothing is registered or the provider is disposed; removing is then a
+                // no-op.
+                if (m_aEventSinkHelpers == null)
+                    return;
+                int tmpCount = m_aEventSinkHelpers.Count;
+                for (int ii = 0; ii < tmpCount; ii++)
+                {
+                    _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
+                    // Delegate equality compares target and method; only the first match is
+                    // removed, and an unknown handler changes nothing.
+                    if ((tmpHelper.m_MouseDownDelegate != null) && (tmpHelper.m_MouseDownDelegate.Equals(eventSink) == true))
+                    {
+                        m_aEventSinkHelpers.RemoveAt(ii);
+                        m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
+                        // tmpCount is the size before removal across all four events, so 1 means
+                        // the list is now empty.
+                        if (tmpCount <= 1)
+                        {
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            m_ConnectionPoint = null;
+                            // With both fields null, the next add calls Init again.
+                            m_aEventSinkHelpers = null;
+                        }
+                        break;
+                    }
+                }
+                #endregion
+            }
+        }
+
+        public void add_MouseUp(_DStockTickerEvents_MouseUpEventHandler eventSink)
+        {
+            lock (this)
+            {
+                #region Advise To Sink
+                if (m_ConnectionPoint == null)
+                    Init();
+                _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
+                int tmpCookie = 0;
+                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
+                tmpSink.m_dwCookie = tmpCookie;
+                tmpSink.m_MouseUpDelegate = eventSink;
+                m_aEventSinkHelpers.Add(tmpSink);
+                #endregion
+            }
+        }
+
+        /// <summary>
+        /// Same steps as remove_MouseDown, matching on m_MouseUpDelegate.
+        /// </summary>
+        public void remove_MouseUp(_DStockTickerEvents_MouseUpEventHandler eventSink)
+        {
+            lock (this)
+            {
+                #region Unadvise From Sink
+                if (m_aEventSinkHelpers == null)
+                    return;
+                int tmpCount = m_aEventSinkHelpers.Count;
+                for (int ii = 0; ii < tmpCount; ii++)
+                {
+                    _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
+                    if ((tmpHelper.m_MouseUpDelegate != null) && (tmpHelper.m_MouseUpDelegate.Equals(eventSink) == true))
+                    {
+                        m_aEventSinkHelpers.RemoveAt(ii);
+                        m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
+                        if (tmpCount <= 1)
+                        {
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            m_ConnectionPoint = null;
+                            m_aEventSinkHelpers = null;
+                        }
+                        break;
+                    }
+                }
+                #endregion
+            }
+        }
+
+        public void add_MouseMove(_DStockTickerEvents_MouseMoveEventHandler eventSink)
+        {
+            lock (this)
+            {
+                #region Advise To Sink
+                if (m_ConnectionPoint == null)
+                    Init();
+                _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
+                int tmpCookie = 0;
+                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
+                tmpSink.m_dwCookie = tmpCookie;
+                tmpSink.m_MouseMoveDelegate = eventSink;
+                m_aEventSinkHelpers.Add(tmpSink);
+                #endregion
+            }
+        }
+
+        /// <summary>
+        /// Same steps as remove_MouseDown, matching on m_MouseMoveDelegate.
+        /// </summary>
+        public void remove_MouseMove(_DStockTickerEvents_MouseMoveEventHandler eventSink)
+        {
+            lock (this)
+            {
+                #region Unadvise From Sink
+                if (m_aEventSinkHelpers == null)
+                    return;
+                int tmpCount = m_aEventSinkHelpers.Count;
+                for (int ii = 0; ii < tmpCount; ii++)
+                {
+                    _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
+                    if ((tmpHelper.m_MouseMoveDelegate != null) && (tmpHelper.m_MouseMoveDelegate.Equals(eventSink) == true))
+                    {
+                        m_aEventSinkHelpers.RemoveAt(ii);
+                        m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
+                        if (tmpCount <= 1)
+                        {
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            m_ConnectionPoint = null;
+                            m_aEventSinkHelpers = null;
+                        }
+                        break;
+                    }
+                }
+                #endregion
+            }
+        }
+
+        public void add_ListSymbol(_DStockTickerEvents_ListSymbolEventHandler eventSink)
+        {
+            lock (this)
+            {
+                #region Advise To Sink
+                if (m_ConnectionPoint == null)
+                    Init();
+                _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
+                int tmpCookie = 0;
+                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
+                tmpSink.m_dwCookie = tmpCookie;
+                tmpSink.m_ListSymbolDelegate = eventSink;
+                m_aEventSinkHelpers.Add(tmpSink);
+                #endregion
+            }
+        }
+
+        /// <summary>
+        /// Same steps as remove_MouseDown, matching on m_ListSymbolDelegate.
+        /// </summary>
+        public void remove_ListSymbol(_DStockTickerEvents_ListSymbolEventHandler eventSink)
+        {
+            lock (this)
+            {
+                #region Unadvise From Sink
+                if (m_aEventSinkHelpers == null)
+                    return;
+                int tmpCount = m_aEventSinkHelpers.Count;
+                for (int ii = 0; ii < tmpCount; ii++)
+                {
+                    _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
+                    if ((tmpHelper.m_ListSymbolDelegate != null) && (tmpHelper.m_ListSymbolDelegate.Equals(eventSink) == true))
+                    {
+                        m_aEventSinkHelpers.RemoveAt(ii);
+                        m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
+                        if (tmpCount <= 1)
+                        {
+                            Marshal.ReleaseComObject(m_ConnectionPoint);
+                            m_ConnectionPoint = null;
+                            m_aEventSinkHelpers = null;
+                        }
+                        break;
+                    }
+                }
+                #endregion
+            }
+        }
+
+        #endregion
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            // A second call finds the connection point null and only clears the fields again.
+            if (m_ConnectionPoint != null)
+                Marshal.ReleaseComObject(m_ConnectionPoint);
+            m_ConnectionPoint = null;
+            m_aEventSinkHelpers = null;
+            m_ConnectionPointContainer = null;
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}
