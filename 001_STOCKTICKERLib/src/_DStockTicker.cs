@@ -13,6 +13,18 @@ namespace STOCKTICKERLib
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface _DStockTicker
 	{
+		[DispId(1), ComAliasName("stdole.OLE_COLOR")]
+		uint NYSEBackColor { get; set; }
+		[DispId(2)]
+		bool UseGradients { get; set; }
+		[DispId(3), ComAliasName("stdole.OLE_COLOR")]
+		uint NASDAQBackColor { get; set; }
+		[DispId(4)]
+		short Speed { get; set; }
+		[DispId(5)]
+		bool AllowGrabbing { get; set; }
+		[DispId(6)]
+		short PixelsToScroll { get; set; }
 		/// <summary>
 		/// Symbol is marshalled as a BSTR; Price, Volume and Change travel unchanged as double, int
 		/// and double.

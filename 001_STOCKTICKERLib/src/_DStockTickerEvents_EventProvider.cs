@@ -50,6 +50,11 @@ namespace STOCKTICKERLib
 
         #region _DStockTickerEvents_Event Members
 
+        event _DStockTickerEvents_MouseDownEventHandler _DStockTickerEvents_Event.MouseDown { add { add_MouseDown(value); } remove { remove_MouseDown(value); } }
+        event _DStockTickerEvents_MouseUpEventHandler _DStockTickerEvents_Event.MouseUp { add { add_MouseUp(value); } remove { remove_MouseUp(value); } }
+        event _DStockTickerEvents_MouseMoveEventHandler _DStockTickerEvents_Event.MouseMove { add { add_MouseMove(value); } remove { remove_MouseMove(value); } }
+        event _DStockTickerEvents_ListSymbolEventHandler _DStockTickerEvents_Event.ListSymbol { add { add_ListSymbol(value); } remove { remove_ListSymbol(value); } }
+
         public void add_MouseDown(_DStockTickerEvents_MouseDownEventHandler eventSink)
         {
             // One lock covers the lazy init and the sink list for all four events.
