@@ -63,7 +63,7 @@ namespace STOCKTICKERLib.Tests
 		}
 
 		[Fact]
-		public void RemovingTheLastHandlerReleasesTheConnectionPointAndALaterAddStartsAgain()
+		public void RemovingTheLastHandlerReleasesTheConnectionPointAndALaterAddStartsAgainUntilDisposed()
 		{
 			events.MouseDown += down;
 			events.ListSymbol += list;
@@ -73,6 +73,8 @@ namespace STOCKTICKERLib.Tests
 			Assert.Null(events.GetType().GetField("m_ConnectionPoint", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(events));
 			events.ListSymbol += list;
 			Assert.Equal(new[] { "list IBM" }, Fire());
+			((IDisposable)events).Dispose();
+			Assert.Empty(Fire());
 		}
 
 		[Fact]

@@ -262,9 +262,14 @@ namespace STOCKTICKERLib
 
         public void Dispose()
         {
-            // A second call finds the connection point null and only clears the fields again.
+            // Unadvises every sink still registered; a second call finds the connection point null
+            // and only clears the fields again.
             if (m_ConnectionPoint != null)
+            {
+                foreach (_DStockTickerEvents_SinkHelper tmpHelper in m_aEventSinkHelpers)
+                    m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
                 Marshal.ReleaseComObject(m_ConnectionPoint);
+            }
             m_ConnectionPoint = null;
             m_aEventSinkHelpers = null;
             m_ConnectionPointContainer = null;
