@@ -30,16 +30,16 @@ namespace AxSTOCKTICKERLib
 		{
 			// The control stores colours as OLE colour values typed as uint. They are converted
 			// both ways here so callers only ever see System.Drawing.Color.
-			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NYSEBackColor", AxHost.ActiveXInvokeKind.PropertyGet); return (Color) GetColorFromOleColor(ocx.NYSEBackColor);  }
-			// GetOleColorFromColor gives back the OLE encoding, and the cast to uint matches the
+			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NYSEBackColor", AxHost.ActiveXInvokeKind.PropertyGet); return GetColorFromOleColor(ocx.NYSEBackColor);  }
+			// GetOleColorFromColor gives back the OLE encoding as the uint that matches the
 			// System.UInt32 alias the control declares for this property.
-			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NYSEBackColor", AxHost.ActiveXInvokeKind.PropertySet); ocx.NYSEBackColor = (uint) GetOleColorFromColor(value); }
+			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NYSEBackColor", AxHost.ActiveXInvokeKind.PropertySet); ocx.NYSEBackColor = GetOleColorFromColor(value); }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), DispId(2)]
 		public virtual Boolean UseGradients 
 		{
-			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("UseGradients", AxHost.ActiveXInvokeKind.PropertyGet); return (Boolean) ocx.UseGradients;  }
+			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("UseGradients", AxHost.ActiveXInvokeKind.PropertyGet); return ocx.UseGradients;  }
 			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("UseGradients", AxHost.ActiveXInvokeKind.PropertySet); ocx.UseGradients = value; }
 		}
 
@@ -47,8 +47,8 @@ namespace AxSTOCKTICKERLib
 		[ComAliasName("System.UInt32")]
 		public virtual Color NASDAQBackColor 
 		{
-			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NASDAQBackColor", AxHost.ActiveXInvokeKind.PropertyGet); return (Color) GetColorFromOleColor(ocx.NASDAQBackColor);  }
-			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NASDAQBackColor", AxHost.ActiveXInvokeKind.PropertySet); ocx.NASDAQBackColor = (uint) GetOleColorFromColor(value); }
+			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NASDAQBackColor", AxHost.ActiveXInvokeKind.PropertyGet); return GetColorFromOleColor(ocx.NASDAQBackColor);  }
+			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("NASDAQBackColor", AxHost.ActiveXInvokeKind.PropertySet); ocx.NASDAQBackColor = GetOleColorFromColor(value); }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), DispId(4)]
@@ -56,21 +56,21 @@ namespace AxSTOCKTICKERLib
 		{
 			// Speed and PixelsToScroll are passed to the control as short, so values outside
 			// -32768 to 32767 cannot be expressed at this layer.
-			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("Speed", AxHost.ActiveXInvokeKind.PropertyGet); return (short) ocx.Speed;  }
+			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("Speed", AxHost.ActiveXInvokeKind.PropertyGet); return ocx.Speed;  }
 			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("Speed", AxHost.ActiveXInvokeKind.PropertySet); ocx.Speed = value; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), DispId(5)]
 		public virtual Boolean AllowGrabbing 
 		{
-			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("AllowGrabbing", AxHost.ActiveXInvokeKind.PropertyGet); return (Boolean) ocx.AllowGrabbing;  }
+			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("AllowGrabbing", AxHost.ActiveXInvokeKind.PropertyGet); return ocx.AllowGrabbing;  }
 			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("AllowGrabbing", AxHost.ActiveXInvokeKind.PropertySet); ocx.AllowGrabbing = value; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), DispId(6)]
 		public virtual short PixelsToScroll 
 		{
-			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("PixelsToScroll", AxHost.ActiveXInvokeKind.PropertyGet); return (short) ocx.PixelsToScroll;  }
+			get { if (ocx == null) throw new AxHost.InvalidActiveXStateException("PixelsToScroll", AxHost.ActiveXInvokeKind.PropertyGet); return ocx.PixelsToScroll;  }
 			set { if (ocx == null) throw new AxHost.InvalidActiveXStateException("PixelsToScroll", AxHost.ActiveXInvokeKind.PropertySet); ocx.PixelsToScroll = value; }
 		}
 
