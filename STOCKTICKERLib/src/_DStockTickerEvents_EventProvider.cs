@@ -25,12 +25,9 @@ namespace STOCKTICKERLib
         private void Init()
         {
             #region Initialize Connection Point
-            IConnectionPoint tmpConnectionPoint = null;
-            // Same value as the Guid on _DStockTickerEvents, so the control returns its event
-            // connection point.
-            Guid tmpIID = new Guid(0x654BCA6A, 0xDBEB, 0x4E6D, 0xB5, 0x74, 0x9B, 0xC9, 0xD3, 0x84, 0xF8, 0xF8);
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)tmpConnectionPoint;
+            // The IID of _DStockTickerEvents, so the control returns its event connection point.
+            Guid tmpIID = typeof(_DStockTickerEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out m_ConnectionPoint);
             #endregion
             m_aEventSinkHelpers = new ArrayList();
         }
@@ -64,11 +61,9 @@ namespace STOCKTICKERLib
                 if (m_ConnectionPoint == null)
                     Init();
                 _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
-                int tmpCookie = 0;
                 // The sink is live from here on; an event arriving before the delegate is assigned
                 // below hits the null check and is dropped.
-                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                tmpSink.m_dwCookie = tmpCookie;
+                m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                 tmpSink.m_MouseDownDelegate = eventSink;
                 // Every add makes its own sink and cookie, so adding the same handler twice
                 // registers it twice and needs two removes.
@@ -92,7 +87,7 @@ namespace STOCKTICKERLib
                     _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
                     // Delegate equality compares target and method; only the first match is
                     // removed, and an unknown handler changes nothing.
-                    if ((tmpHelper.m_MouseDownDelegate != null) && (tmpHelper.m_MouseDownDelegate.Equals(eventSink) == true))
+                    if ((tmpHelper.m_MouseDownDelegate != null) && tmpHelper.m_MouseDownDelegate.Equals(eventSink))
                     {
                         m_aEventSinkHelpers.RemoveAt(ii);
                         m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
@@ -120,9 +115,7 @@ namespace STOCKTICKERLib
                 if (m_ConnectionPoint == null)
                     Init();
                 _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
-                int tmpCookie = 0;
-                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                tmpSink.m_dwCookie = tmpCookie;
+                m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                 tmpSink.m_MouseUpDelegate = eventSink;
                 m_aEventSinkHelpers.Add(tmpSink);
                 #endregion
@@ -143,7 +136,7 @@ namespace STOCKTICKERLib
                 for (int ii = 0; ii < tmpCount; ii++)
                 {
                     _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
-                    if ((tmpHelper.m_MouseUpDelegate != null) && (tmpHelper.m_MouseUpDelegate.Equals(eventSink) == true))
+                    if ((tmpHelper.m_MouseUpDelegate != null) && tmpHelper.m_MouseUpDelegate.Equals(eventSink))
                     {
                         m_aEventSinkHelpers.RemoveAt(ii);
                         m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
@@ -168,9 +161,7 @@ namespace STOCKTICKERLib
                 if (m_ConnectionPoint == null)
                     Init();
                 _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
-                int tmpCookie = 0;
-                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                tmpSink.m_dwCookie = tmpCookie;
+                m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                 tmpSink.m_MouseMoveDelegate = eventSink;
                 m_aEventSinkHelpers.Add(tmpSink);
                 #endregion
@@ -191,7 +182,7 @@ namespace STOCKTICKERLib
                 for (int ii = 0; ii < tmpCount; ii++)
                 {
                     _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
-                    if ((tmpHelper.m_MouseMoveDelegate != null) && (tmpHelper.m_MouseMoveDelegate.Equals(eventSink) == true))
+                    if ((tmpHelper.m_MouseMoveDelegate != null) && tmpHelper.m_MouseMoveDelegate.Equals(eventSink))
                     {
                         m_aEventSinkHelpers.RemoveAt(ii);
                         m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
@@ -216,9 +207,7 @@ namespace STOCKTICKERLib
                 if (m_ConnectionPoint == null)
                     Init();
                 _DStockTickerEvents_SinkHelper tmpSink = new _DStockTickerEvents_SinkHelper();
-                int tmpCookie = 0;
-                m_ConnectionPoint.Advise(tmpSink, out tmpCookie);
-                tmpSink.m_dwCookie = tmpCookie;
+                m_ConnectionPoint.Advise(tmpSink, out tmpSink.m_dwCookie);
                 tmpSink.m_ListSymbolDelegate = eventSink;
                 m_aEventSinkHelpers.Add(tmpSink);
                 #endregion
@@ -239,7 +228,7 @@ namespace STOCKTICKERLib
                 for (int ii = 0; ii < tmpCount; ii++)
                 {
                     _DStockTickerEvents_SinkHelper tmpHelper = (_DStockTickerEvents_SinkHelper)m_aEventSinkHelpers[ii];
-                    if ((tmpHelper.m_ListSymbolDelegate != null) && (tmpHelper.m_ListSymbolDelegate.Equals(eventSink) == true))
+                    if ((tmpHelper.m_ListSymbolDelegate != null) && tmpHelper.m_ListSymbolDelegate.Equals(eventSink))
                     {
                         m_aEventSinkHelpers.RemoveAt(ii);
                         m_ConnectionPoint.Unadvise(tmpHelper.m_dwCookie);
